@@ -7,10 +7,13 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	Hashtable args;
 	bool rotate;
 	Vector3 start;
 	Vector3 by;
+	float delay;
+	float time;
+	bool pingPong;
+	string easeType;
 	float elapsed;
 
 	/// <summary>Makes a table of alternating keys and values.</summary>
@@ -37,10 +40,13 @@ public class iTween : MonoBehaviour
 	static void Launch(GameObject target, Hashtable args, bool rotate)
 	{
 		iTween tween = target.AddComponent<iTween>();
-		tween.args = args;
 		tween.rotate = rotate;
 		tween.start = rotate ? target.transform.eulerAngles : target.transform.position;
 		tween.by = new Vector3(Number(args, "x", 0), Number(args, "y", 0), Number(args, "z", 0)) * (rotate ? 360f : 1f);
+		tween.delay = Number(args, "delay", 0);
+		tween.time = Number(args, "time", 1);
+		tween.pingPong = (args["loopType"] as string) == "pingPong";
+		tween.easeType = args["easeType"] as string;
 	}
 
 	// Values arrive boxed as int or double, so they are converted rather than cast.
@@ -52,10 +58,10 @@ public class iTween : MonoBehaviour
 	void Update()
 	{
 		elapsed += Time.deltaTime;
-		double t = (elapsed - Number(args, "delay", 0)) / Number(args, "time", 1);
+		double t = (elapsed - delay) / time;
 		if (t < 0)
 			return;
-		if ((args["loopType"] as string) == "pingPong")
+		if (pingPong)
 		{
 			t %= 2;
 			if (t > 1)
@@ -65,7 +71,7 @@ public class iTween : MonoBehaviour
 		{
 			t = 1;
 		}
-		Vector3 value = start + by * (float)Ease(args["easeType"] as string, t);
+		Vector3 value = start + by * (float)Ease(easeType, t);
 		if (rotate)
 			transform.eulerAngles = value;
 		else

@@ -12,8 +12,7 @@ public class MoveSample : MonoBehaviour {
 	//  plus much more.
 
 	void Start () {
-		// Moves 2 units on x relative to the start, eases, then reverses forever; begins after 0.1
-		// s.
+		// Moves 2 units on x relative to the start, eases, then reverses forever; begins after 0.1 s.
 		iTween.MoveBy(gameObject, iTween.Hash("x", 2, "easeType", "easeInOutExpo", "loopType", "pingPong", "delay", .1));
 	}
 }
